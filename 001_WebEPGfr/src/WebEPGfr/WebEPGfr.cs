@@ -562,6 +562,21 @@ namespace WebEPGfr
         }
 
         /// <summary>
+        /// Sans serveur télé, les chaînes de MediaPortal sont celles de son guide télé
+        /// (TVguide.xml). Sans ce guide, ChannelsToKeep reste vide et toutes les chaînes sont
+        /// gardées.
+        /// </summary>
+        public void PostProcessing()
+        {
+            if (!File.Exists(_Chemin_guide_MP))
+                return;
+            XMLTVFile oGuideMP = new XMLTVFile();
+            oGuideMP.Load(_Chemin_guide_MP);
+            oIntegration.ChannelsToKeep = oGuideMP.Channel_List();
+            Log.Info("PostProcessing sans serveur Télé : Suppression des canaux inutiles dans :" + oIntegration.Configuration.Fichier_Guide_WebEPGfr.ToString());
+        }
+
+        /// <summary>
         /// The worker body for the update button. mCTransport must run last because it ends this
         /// thread.
         /// </summary>

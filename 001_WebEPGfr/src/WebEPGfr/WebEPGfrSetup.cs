@@ -12,7 +12,6 @@ using System.Diagnostics;
 using System.Linq;
 
 using MediaPortal.Configuration;
-using MediaPortal.Configuration.Sections;
 
 using TvDatabase;
 using Gentle.Framework;
@@ -450,6 +449,71 @@ namespace WebEPGfr
            }
             // Liberation de l'objet TV
             channels = null;
+        }
+
+        /// <summary>
+        /// Comme Initialise_variables_onglet_chaines_TVServer, mais sans serveur télé : les
+        /// chaînes de MediaPortal sont celles de son guide télé (TVguide.xml du répertoire XMLTV
+        /// de MediaPortal). Sans ce guide, la liste reste vide.
+        /// </summary>
+        void Initialise_variables_onglet_chaines(InfosSuivantSites.Grabber oUsedGrabber)
+        {
+            long lStatus = -1;
+
+            liste_chaines.Items.Clear();
+            oGrabber = new XMLGrabber();
+            oGrabber.Configuration.Fichier_Guide_WebEPGfr = Nom_Fichier_Guide_WebEPGfr.Text.ToString();
+            oGrabber.Configuration.Repertoire_XMLTV_Mediaportal = Repertoire_XMLTV_MP.Text.ToString();
+            oGrabber.Configuration.Repertoire_XMLTV_WebEPGfr = Repertoire_XMLTV_WebEPGfr.Text.ToString();
+
+            if (oUsedGrabber == InfosSuivantSites.Grabber.Kazer)
+            {
+                if (kazer_UserName.Text.Length > 0)
+                {
+                    oGrabber.Configuration.DownloadUri = new Uri(@"http://www.kazer.org/tvguide.xml?u=" + kazer_UserName.Text.ToString());
+                }
+            }
+            else
+            {
+                if (Bouton_ZguideTV_TNT.Checked)
+                {
+                    oGrabber.Configuration.DownloadUri = new Uri(@"http://xmltv.dtdns.net/download/tnt.zip");
+                }
+                else
+                {
+                    oGrabber.Configuration.DownloadUri = new Uri(@"http://xmltv.dtdns.net/download/complet.zip");
+                }
+            }
+
+            oGrabber.Configuration.MappingFile = InfosSuivantSites.GetMappingFileName(oUsedGrabber);
+
+            lStatus = oGrabber.DownloadXmlTvFile(oGrabber.Configuration.DownloadUri);
+            if (lStatus == 0)
+            {
+                oGrabber.GetMappings(oGrabber.Configuration.MappingFile);
+            }
+
+            // On charge les chaines télé du guide télé de MediaPortal
+            string sGuideMP = oGrabber.Configuration.Repertoire_XMLTV_Mediaportal + _Nom_Fichier_Guide_MP;
+            if (!File.Exists(sGuideMP))
+                return;
+            XMLTVFile oGuideMP = new XMLTVFile();
+            oGuideMP.Load(sGuideMP);
+            foreach (string sChaine in oGuideMP.Channel_List())
+            {
+                String[] ary = new String[2] { sChaine, "rien pour l'instant" };
+                if (lStatus == 0)
+                {
+                    foreach (DictionaryEntry xmlProg in oGrabber)
+                    {
+                        if (xmlProg.Value.ToString() == sChaine)
+                        {
+                            ary = new String[2] { sChaine, xmlProg.Key.ToString() };
+                        }
+                    }
+                }
+                liste_chaines.Items.Add(new ListViewItem(ary));
+            }
         }
 
         void Initialise_variables_onglet_sites()

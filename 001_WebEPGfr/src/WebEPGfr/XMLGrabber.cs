@@ -4,7 +4,6 @@ using System.Net;
 using System.Xml;
 using System.Text;
 using System.Collections;
-using MediaPortal.Utils.Web;
 using MediaPortal.GUI.Library;
 using MediaPortal.Configuration;
 

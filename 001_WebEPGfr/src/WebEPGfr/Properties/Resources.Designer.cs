@@ -1,0 +1,51 @@
+namespace WebEPGfr.Properties
+{
+    /// <summary>
+    /// Accès typé aux images de Resources.resx.
+    /// </summary>
+    internal class Resources
+    {
+        private static System.Resources.ResourceManager resourceMan;
+        private static System.Globalization.CultureInfo resourceCulture;
+
+        internal static System.Resources.ResourceManager ResourceManager
+        {
+            get
+            {
+                if (resourceMan == null)
+                    resourceMan = new System.Resources.ResourceManager("WebEPGfr.Properties.Resources", typeof(Resources).Assembly);
+                return resourceMan;
+            }
+        }
+
+        internal static System.Drawing.Bitmap hover_WebEPGfr
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("hover_WebEPGfr", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap hover_ZguideTV
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("hover_ZguideTV", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap hover_kazer
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("hover_kazer", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap exclamation
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("exclamation", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap calendrier
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("calendrier", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap horloge
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("horloge", resourceCulture); }
+        }
+    }
+}
