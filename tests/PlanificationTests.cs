@@ -22,8 +22,8 @@ namespace WebEPGfr.Tests
         private static void Planifier(int iHeure, int iMinute, params DayOfWeek[] aJours)
         {
             XmlConfig XmlConfig = new XmlConfig();
-            foreach (DayOfWeek jour in aJours)
-                XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", Jours[(int)jour], true);
+            for (int i = 0; i < 7; i++)
+                XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", Jours[i], Array.IndexOf(aJours, (DayOfWeek)i) >= 0);
             XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", "heure", iHeure);
             XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", "minute", iMinute);
             XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", "planification", true);
@@ -33,6 +33,49 @@ namespace WebEPGfr.Tests
         {
             using (Settings reader = new Settings(Config.GetFile(Config.Dir.Config, "WebEPGfr.xml")))
                 return reader.GetValueAsString("WebEPGfr", "lastrun", null);
+        }
+
+        private static void DernierLancement(DateTime date)
+        {
+            new XmlConfig().WriteXmlConfig("WebEPGfr", "WebEPGfr", "lastrun", date.ToString("yyyy-MM-dd"));
+        }
+
+        private static bool Du(WebEPGfr_planification.WebEPGfr_planification planification)
+        {
+            return (bool)Appeler(planification, "ShouldRunSchedule");
+        }
+
+        [Fact]
+        public void Le_planning_suit_les_jours_coches_l_heure_et_la_date_du_dernier_lancement()
+        {
+            Planifier(0, 0);
+            var planification = new WebEPGfr_planification.WebEPGfr_planification();
+            Assert.False(Du(planification));
+            Assert.Equal(DateTime.Today.AddYears(1), planification.GetNextEvent(DateTime.Now));
+
+            // Jour non coché : réveil au prochain jour coché, pas aujourd'hui.
+            Planifier(6, 30, DateTime.Now.AddDays(1).DayOfWeek);
+            planification = new WebEPGfr_planification.WebEPGfr_planification();
+            Assert.False(Du(planification));
+            Assert.Equal(DateTime.Today.AddDays(1).Add(new TimeSpan(6, 30, 0)), planification.GetNextEvent(DateTime.Now));
+
+            // Le même jour du mois précédent n'est pas aujourd'hui.
+            Planifier(0, 0, DateTime.Now.DayOfWeek);
+            DernierLancement(DateTime.Today.AddMonths(-1));
+            planification = new WebEPGfr_planification.WebEPGfr_planification();
+            Assert.True(Du(planification));
+            Assert.Equal(DateTime.Today, planification.GetNextEvent(DateTime.Now));
+
+            DernierLancement(DateTime.Today);
+            Assert.False(Du(planification));
+            Assert.Equal(DateTime.Today.AddDays(7), planification.GetNextEvent(DateTime.Now));
+
+            if (DateTime.Now.TimeOfDay < new TimeSpan(23, 59, 0))
+            {
+                Planifier(23, 59, DateTime.Now.DayOfWeek);
+                DernierLancement(DateTime.Today.AddDays(-1));
+                Assert.False(Du(new WebEPGfr_planification.WebEPGfr_planification()));
+            }
         }
 
         [Fact]
@@ -49,6 +92,7 @@ namespace WebEPGfr.Tests
             Assert.NotNull(DernierLancement());
             Assert.Contains("TF1 HD", File.ReadAllText(Path.Combine(_installation.Xmltv, "TVguide.xml")));
             Assert.False(planification.DisallowShutdown());
+            Assert.Equal(DateTime.Today.AddDays(7), planification.GetNextEvent(DateTime.Now));
             planification.Stop();
             Assert.True(Champ<Thread>(planification, "_thread").Join(3000));
         }

@@ -114,9 +114,8 @@ namespace WebEPGfr_planification
                     // this point is repeated at the next check.
                     using (Settings writer = new Settings(Config.GetFile(Config.Dir.Config, @"WebEPGfr.xml")))
                     {
-                        // Stores only the day of the month (1 to 31); HasRunToday compares this
-                        // number with today's.
-                        writer.SetValue("WebEPGfr", "lastrun", DateTime.Now.Day);
+                        // Stores the date; HasRunToday compares it with today's.
+                        writer.SetValue("WebEPGfr", "lastrun", DateTime.Now.ToString("yyyy-MM-dd"));
                     }
 
                     Log.Info("WebEPGfr_planification.Run: store lastrun terminé : {0}", DateTime.Now.ToString());
@@ -165,13 +164,13 @@ namespace WebEPGfr_planification
         }
         private Boolean HasRunToday()
         {
-            int day;
+            string day;
             using (Settings reader = new Settings(Config.GetFile(Config.Dir.Config, "WebEPGfr.xml")))
             {
-                day = reader.GetValueAsInt("WebEPGfr", "lastrun", 0);
+                day = reader.GetValueAsString("WebEPGfr", "lastrun", "");
             }
 
-            if (day == DateTime.Now.Day)
+            if (day == DateTime.Now.ToString("yyyy-MM-dd"))
             {
                 return true;
             }
@@ -214,8 +213,8 @@ namespace WebEPGfr_planification
         {
             DateTime nextTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, _heure, _minute, 0);;
 
-            // Not yet run today: today's chosen time is returned as is.
-            if (HasRunToday())
+            // Not yet run on a ticked today: today's chosen time is returned as is.
+            if (HasRunToday() || !ShouldRun(DateTime.Now.DayOfWeek))
             {
                 // i takes 1 to 7; i = 7 is the same weekday one week later.
                 for (int i = 0 ; ++i < 8 ; )
@@ -227,9 +226,9 @@ namespace WebEPGfr_planification
                    }
                 }
 
-                // Reached when none of the next six days is enabled, whether or not the same
-                // weekday a week on is; the wake time is then moved a year on.
-                if (DateTime.Now.DayOfWeek == nextTime.DayOfWeek)
+                // Reached when no day is ticked (nextTime is still today); the wake time is then
+                // moved a year on.
+                if (DateTime.Now.Date == nextTime.Date)
                 {
                     /*
                      * Pas normal !
