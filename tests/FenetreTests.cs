@@ -75,6 +75,7 @@ namespace WebEPGfr.Tests
             WebEPGfr fenetre = Fenetre();
 
             Assert.Equal("Téléchargement terminé", Bouton(fenetre, 2));
+            Assert.Equal("demo", Champ<XMLGrabber>(fenetre, "oIntegration").Configuration.UserHash);
             Assert.Equal(sAncienGuide, File.ReadAllText(_sGuideMP + ".bak"));
             XMLTVFile guide = new XMLTVFile();
             guide.Load(_sGuideMP);

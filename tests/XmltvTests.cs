@@ -1,12 +1,14 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Linq;
 using ICSharpCode.SharpZipLib.Zip;
 using Toolbox;
 using Xunit;
 
 namespace WebEPGfr.Tests
 {
-    /// <summary>ZipProcessor, InfosSuivantSites.</summary>
+    /// <summary>ZipProcessor, XMLTVFile, XMLGrabber, InfosSuivantSites.</summary>
     public class XmltvTests : IDisposable
     {
         private readonly string _sDossier = Path.Combine(Path.GetTempPath(), "webepgfr-" + Guid.NewGuid().ToString("N"));
@@ -40,6 +42,71 @@ namespace WebEPGfr.Tests
             }
             Assert.False(new ZipProcessor(sPiege).UnZipFile());
             Assert.False(File.Exists(Path.Combine(Path.GetDirectoryName(_sDossier), "dehors.xml")));
+        }
+
+        private XMLTVFile Guide()
+        {
+            string sChemin = Path.Combine(_sDossier, "guide.xml");
+            Installation.Guide(sChemin, "TF1", "France 2", "Arte");
+            XMLTVFile guide = new XMLTVFile();
+            guide.Load(sChemin);
+            return guide;
+        }
+
+        private static string Chaines(XMLTVFile guide)
+        {
+            return string.Join(",", guide.Channel_List().ToArray()) + " / "
+                + string.Join(",", guide.SelectNodes("/tv/programme/@channel").Cast<System.Xml.XmlNode>().Select(n => n.Value));
+        }
+
+        [Fact]
+        public void XMLTVFile_agit_sur_les_chaines_et_rend_moins_un_pour_une_chaine_inconnue()
+        {
+            XMLTVFile guide = Guide();
+            Assert.Equal("France 2", guide.Channel_Get(new XMLTVChannel { sId = "FRANCE 2.ID" }).sDisplayName);
+            Assert.Equal("Arte.id", guide.Channel_Get(new XMLTVChannel { sDisplayName = "arte" }).sId);
+            Assert.Equal(0, guide.Channel_Rename("tf1.id", new XMLTVChannel { sDisplayName = "TF1 HD" }));
+            Assert.Equal(-1, guide.Channel_Rename("inconnue", new XMLTVChannel { sDisplayName = "X" }));
+            Assert.Equal(0, guide.Channel_Merge("ARTE.id", "France 2.id"));
+            Assert.Equal("France 2,TF1 HD / TF1.id,France 2.id,France 2.id", Chaines(guide));
+            Assert.Equal(-1, guide.Channel_Merge("inconnue", "TF1.id"));
+            Assert.Equal(-1, guide.Channel_Merge("TF1.id", "inconnue"));
+            Assert.Equal(0, guide.Channel_Delete("tf1.ID"));
+            Assert.Equal(-1, guide.Channel_Delete("inconnue"));
+            Assert.Equal(-1, guide.Channel_Delete(new XMLTVChannel()));
+
+            guide = Guide();
+            Assert.Equal(0, guide.Channel_KeepOnly(new ArrayList { "TF1", "Arte.id" }));
+            Assert.Equal("Arte,TF1 / TF1.id,Arte.id", Chaines(guide));
+            Assert.Equal(-1, guide.Channel_KeepOnly(new ArrayList { "TF1", "Arte" }));
+            Assert.Equal(0, guide.Channel_KeepOnly2(new ArrayList { "Arte" }));
+            Assert.Equal(-1, guide.Channel_KeepOnly2(new ArrayList { "Arte" }));
+            guide.DocumentPath = Path.Combine(_sDossier, "garde.xml");
+            guide.Save();
+            Assert.Equal("Arte / Arte.id", Chaines(new XMLTVFile(guide)));
+            Assert.Contains("Arte.id", File.ReadAllText(guide.DocumentPath));
+        }
+
+        [Fact]
+        public void XMLGrabber_ReadConfig_relit_ce_que_SaveConfig_a_ecrit()
+        {
+            using (new Installation())
+            {
+                XMLGrabber grabber = new XMLGrabber();
+                grabber.Configuration.Repertoire_XMLTV_Mediaportal = _sDossier;
+                grabber.Configuration.Repertoire_XMLTV_WebEPGfr = Path.Combine(_sDossier, "webepgfr");
+                grabber.Configuration.Fichier_Guide_WebEPGfr = "guide.xml";
+                grabber.Configuration.UserHash = "demo";
+                grabber.SaveConfig();
+
+                XMLGrabber relu = new XMLGrabber();
+                relu.ReadConfig();
+                Assert.Equal(grabber.Configuration.Repertoire_XMLTV_Mediaportal, relu.Configuration.Repertoire_XMLTV_Mediaportal);
+                Assert.Equal(grabber.Configuration.Repertoire_XMLTV_WebEPGfr, relu.Configuration.Repertoire_XMLTV_WebEPGfr);
+                Assert.Equal("guide.xml", relu.Configuration.Fichier_Guide_WebEPGfr);
+                Assert.Equal("demo", relu.Configuration.UserHash);
+                Assert.Equal("http://www.kazer.org/tvguide.xml?u=demo", new InfosSuivantSites().URL_de_download());
+            }
         }
 
         [Fact]

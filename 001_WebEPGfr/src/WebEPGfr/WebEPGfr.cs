@@ -163,7 +163,7 @@ namespace WebEPGfr
             // separator.
             oIntegration = new XMLGrabber();
             string fichierGuideMP = "TVguide.xml";
-            oIntegration.Configuration.UserHash = XmlConfig.ReadXmlConfig(PluginName(), "Kazer", "userhash", "");
+            oIntegration.Configuration.UserHash = XmlConfig.ReadXmlConfig(PluginName(), "Kazer", "Uri", "");
             // The Uri constructor throws on an empty or relative string, so the download URL must
             // be absolute.
             oIntegration.Configuration.DownloadUri = new Uri(InfosSuivantSites.URL_de_download());

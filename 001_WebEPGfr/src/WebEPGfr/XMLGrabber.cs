@@ -141,11 +141,28 @@ namespace WebEPGfr
             // Same directory for WebEPGfr Files
             this.Configuration.Repertoire_XMLTV_WebEPGfr = this.Configuration.Repertoire_XMLTV_Mediaportal;
         }
+        /// <summary>
+        /// Read the stored settings (WebEPGfr.xml) written by the setup dialog; a missing key keeps
+        /// the current value.
+        /// </summary>
         public void ReadConfig()
         {
+            XmlConfig XmlConfig = new XmlConfig();
+            this.Configuration.Repertoire_XMLTV_Mediaportal = XmlConfig.ReadXmlConfig("WebEPGfr", "WebEPGfr", "Repertoire XMLTV de MP", this.Configuration.Repertoire_XMLTV_Mediaportal);
+            this.Configuration.Repertoire_XMLTV_WebEPGfr = XmlConfig.ReadXmlConfig("WebEPGfr", "WebEPGfr", "Repertoire XMLTV de WebEPGfr", this.Configuration.Repertoire_XMLTV_WebEPGfr);
+            this.Configuration.Fichier_Guide_WebEPGfr = XmlConfig.ReadXmlConfig("WebEPGfr", "WebEPGfr", "Nom du fichier guide de WebEPGfr", this.Configuration.Fichier_Guide_WebEPGfr);
+            this.Configuration.UserHash = XmlConfig.ReadXmlConfig("WebEPGfr", "Kazer", "Uri", this.Configuration.UserHash);
         }
+        /// <summary>
+        /// Save the same settings as ReadConfig reads
+        /// </summary>
         public void SaveConfig()
         {
+            XmlConfig XmlConfig = new XmlConfig();
+            XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", "Repertoire XMLTV de MP", this.Configuration.Repertoire_XMLTV_Mediaportal);
+            XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", "Repertoire XMLTV de WebEPGfr", this.Configuration.Repertoire_XMLTV_WebEPGfr);
+            XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", "Nom du fichier guide de WebEPGfr", this.Configuration.Fichier_Guide_WebEPGfr);
+            XmlConfig.WriteXmlConfig("WebEPGfr", "Kazer", "Uri", this.Configuration.UserHash);
         }
         public long DownloadXmlTvFile()
         {

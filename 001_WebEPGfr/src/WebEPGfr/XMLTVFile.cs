@@ -127,9 +127,43 @@ namespace WebEPGfr
             }
             return dRes;
         }
+        /// <summary>
+        /// Les programmes de la chaîne sIdToMerge passent à la chaîne sReplaceId, puis la chaîne
+        /// sIdToMerge est supprimée. -1 si l'une des deux chaînes n'est pas dans le document.
+        /// </summary>
+        /// <param name="sIdToMerge"></param>
+        /// <param name="sReplaceId"></param>
+        /// <returns></returns>
         public long Channel_Merge(string sIdToMerge, string sReplaceId)
         {
-            long dRes = 0;
+            long dRes = -1;
+            XmlNode oChannelToMerge = null;
+            XmlNode oReplaceChannel = null;
+            foreach (XmlNode objNode in this.GetElementsByTagName("channel"))
+            {
+                try
+                {
+                    if (objNode.Attributes["id"].Value.ToLower() == sIdToMerge.ToLower()) { oChannelToMerge = objNode; }
+                    if (objNode.Attributes["id"].Value.ToLower() == sReplaceId.ToLower()) { oReplaceChannel = objNode; }
+                }
+                catch { }
+            }
+            if (oChannelToMerge != null && oReplaceChannel != null)
+            {
+                foreach (XmlNode objNode in this.GetElementsByTagName("programme"))
+                {
+                    try
+                    {
+                        if (objNode.Attributes["channel"].Value.ToLower() == sIdToMerge.ToLower())
+                        {
+                            objNode.Attributes["channel"].Value = oReplaceChannel.Attributes["id"].Value;
+                        }
+                    }
+                    catch { }
+                }
+                oChannelToMerge.ParentNode.RemoveChild(oChannelToMerge);
+                dRes = 0;
+            }
             return dRes;
         }
         /// <summary>
@@ -160,6 +194,7 @@ namespace WebEPGfr
                     if (objNode.Attributes["id"].Value.ToLower () == sIdToDelete.ToLower ())
                     {
                         objNode.RemoveAll();
+                        dRes = 0;
                     }
                 }
                 catch { }
@@ -236,6 +271,7 @@ namespace WebEPGfr
                     {
                         RemovedChannels.Add(oXNLChannels[i].Attributes["id"].Value.ToString());
                         this.DocumentElement.RemoveChild(oXNLChannels[i]); 
+                        dRes = 0;
                     }
                    
                 }
