@@ -155,6 +155,8 @@ namespace WebEPGfr.Tests
             Assert.Equal("Sauvegarde activée", Info(setup));
             Champ<CheckBox>(setup, "activation_planif").Checked = true;
             Assert.Equal("Planification activée", Info(setup));
+            Appeler(setup, "lien_forum_ZguideTV_LinkClicked", setup, null);
+            Assert.Equal("Accès au forum de ZguideTV", Info(setup));
 
             string sTemporaire = Path.Combine(_installation.Xmltv, "ZallerelTemp.txt");
             File.WriteAllText(sTemporaire, "");

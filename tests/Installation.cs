@@ -33,6 +33,7 @@ namespace WebEPGfr.Tests
         public Installation()
         {
             WritableAppSettings.Install();
+            WebAddresses.Install();
             ConfigurationManagerAppSettings(null);
             Xmltv = Path.Combine(Dossier, "xmltv");
             foreach (string sDossier in new[] { "config", "plugins/Windows", "thumbs/tv/logos", "xmltv" })

@@ -20,6 +20,11 @@ namespace MediaPortalHost
         public static int Main(string[] args)
         {
             WritableAppSettings.Install();
+            WebAddresses.Install();
+            // With the TV Server, MediaPortal's TvPlugin points Gentle at the config folder's gentle.config.
+            string gentleConfig = Config.GetFile(Config.Dir.Config, "gentle.config");
+            if (File.Exists(gentleConfig))
+                System.Configuration.ConfigurationManager.AppSettings.Set("GentleConfigFile", gentleConfig);
             GUIGraphicsContext.Skin = Config.GetFolder(Config.Dir.Skin);
             AppDomain.CurrentDomain.AssemblyResolve += (sender, e) => ResolvePlugin(new AssemblyName(e.Name).Name);
             switch (args.Length > 0 ? args[0] : "")
@@ -72,7 +77,9 @@ namespace MediaPortalHost
             GUIWindowManager.Add(new GUIDialogOK());
             GUIWindowManager.ActivateWindow(window.GetID);
             int button = action == "download" ? 2 : action == "maj" ? 3 : action == "restore" ? 9 : 0;
-            if (button != 0 && GUIWindowManager.ActiveWindow == window.GetID)
+            if (button != 0 && !window.GetControl(button).IsVisible)
+                Console.WriteLine("Button {0} is hidden", button);
+            else if (button != 0 && GUIWindowManager.ActiveWindow == window.GetID)
             {
                 window.Click(button);
                 // MediaPortal's render loop calls Process until the plugin's worker has ended.
@@ -103,10 +110,14 @@ namespace MediaPortalHost
             {
                 ((IPlugin)plugin).Start();
                 // A due run starts at once; wait (bounded) until it has finished.
-                Thread.Sleep(2000);
-                for (int waited = 0; wakeable.DisallowShutdown() && waited < 300000; waited += 500)
-                    Thread.Sleep(500);
+                bool running = false;
+                for (int waited = 0; waited < 300000 && (waited < 2000 || wakeable.DisallowShutdown()); waited += 50)
+                {
+                    running |= wakeable.DisallowShutdown();
+                    Thread.Sleep(50);
+                }
                 Thread.Sleep(1000);
+                Console.WriteLine("DisallowShutdown during a run: {0}", running);
             }
             Console.WriteLine("GetNextEvent: {0:yyyy-MM-dd HH:mm}", wakeable.GetNextEvent(DateTime.Now));
             Console.WriteLine("DisallowShutdown: {0}", wakeable.DisallowShutdown());
