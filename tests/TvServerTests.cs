@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using MediaPortal.Configuration;
 using MySqlConnector;
@@ -63,6 +64,29 @@ namespace WebEPGfr.Tests
             Modal(() => new WebEPGfr().ShowPlugin(), form => sMessages += form.GetType().Name + ":" + Texte(form));
             Assert.Contains("Problème avec le Serveur Télé", sMessages);
             Assert.DoesNotContain("WebEPGfrSetup", sMessages);
+        }
+
+        [Fact]
+        public void Correspondance_de_chaines_propose_les_chaines_tele_du_serveur_dans_leur_ordre()
+        {
+            _installation.Configurer();
+            ConfigurationManagerAppSettings(Config.GetFile(Config.Dir.Config, "gentle.config"));
+            File.WriteAllText(Path.Combine(_installation.Xmltv, "KazerIntegrator.ini"), "TF1;TF1 HD\n");
+            WebEPGfrSetup setup = new WebEPGfrSetup();
+            setup.Show();
+            TabControl onglets = Champ<TabControl>(setup, "tabControl1");
+            Appeler(setup, "tabControl1_Selecting", onglets, new TabControlCancelEventArgs(Champ<TabPage>(setup, "tabMapping"), 2, false, TabControlAction.Selecting));
+            onglets.SelectedIndex = 2;
+            while (Champ<System.Threading.Thread>(setup, "tMajListeChaine") != null)
+                Application.DoEvents();
+
+            ListView liste = Champ<ListView>(setup, "liste_chaines");
+            Assert.Equal(new[] { "TF1 HD|TF1", "France 2|rien pour l'instant", "France 5|rien pour l'instant" },
+                liste.Items.Cast<ListViewItem>().Select(i => i.Text + "|" + i.SubItems[1].Text));
+            System.Drawing.Rectangle ligne = liste.Items[1].Bounds;
+            Appeler(setup, "liste_chaines_MouseUp", liste, new MouseEventArgs(MouseButtons.Left, 1, ligne.X + 5, ligne.Y + 2, 0));
+            Assert.True(Champ<ComboBox>(setup, "cbxListKazerChannel").Visible);
+            setup.Close();
         }
 
         [Fact]
