@@ -213,7 +213,7 @@ namespace WebEPGfr_planification
         {
             DateTime nextTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, _heure, _minute, 0);;
 
-            // Not yet run on a ticked today: today's chosen time is returned as is.
+            // On a ticked day not yet run, today's chosen time is returned as is.
             if (HasRunToday() || !ShouldRun(DateTime.Now.DayOfWeek))
             {
                 // i takes 1 to 7; i = 7 is the same weekday one week later.

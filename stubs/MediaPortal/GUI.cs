@@ -37,14 +37,8 @@ namespace MediaPortal.GUI.Library
     [AttributeUsage(AttributeTargets.Class)]
     public class PluginIconsAttribute : Attribute
     {
-        public string ActivatedResourceName { get; private set; }
-        public string DeactivatedResourceName { get; private set; }
-
-        public PluginIconsAttribute(string activatedResourceName, string deactivatedResourceName)
-        {
-            ActivatedResourceName = activatedResourceName;
-            DeactivatedResourceName = deactivatedResourceName;
-        }
+        /// <summary>Names the plugin's embedded icons; nothing is rendered here.</summary>
+        public PluginIconsAttribute(string activatedResourceName, string deactivatedResourceName) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -60,7 +54,7 @@ namespace MediaPortal.GUI.Library
 
     public class Action
     {
-        public enum ActionType { ACTION_INVALID = 0, ACTION_SELECT_ITEM = 7 }
+        public enum ActionType { ACTION_SELECT_ITEM = 7 }
     }
 
     public static class Log

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace MediaPortal.Services
 {
-    public enum LogType { Log, WebEPG }
+    public enum LogType { WebEPG }
 
     public interface ILog
     {

@@ -12,7 +12,6 @@ namespace TvDatabase
 
     public class Setting
     {
-        public string Tag { get; set; }
         public string Value { get; set; }
     }
 
@@ -24,7 +23,7 @@ namespace TvDatabase
             SqlBuilder sb = new SqlBuilder(StatementType.Select, typeof(Setting));
             sb.AddConstraint(Operator.Equals, "tag", tagName);
             IList settings = ObjectFactory.GetCollection(typeof(Setting), sb.GetStatement(true).Execute());
-            return settings.Count > 0 ? (Setting)settings[0] : new Setting { Tag = tagName, Value = defaultValue };
+            return settings.Count > 0 ? (Setting)settings[0] : new Setting { Value = defaultValue };
         }
     }
 }

@@ -563,7 +563,7 @@ namespace WebEPGfr
 
         /// <summary>
         /// Sans serveur télé, les chaînes de MediaPortal sont celles de son guide télé
-        /// (TVguide.xml). Sans ce guide, ChannelsToKeep reste vide et toutes les chaînes sont
+        /// (TVguide.xml). Sans ce guide, ChannelsToKeep reste à null et toutes les chaînes sont
         /// gardées.
         /// </summary>
         public void PostProcessing()

@@ -6,7 +6,6 @@ namespace WebEPGfr.Properties
     internal class Resources
     {
         private static System.Resources.ResourceManager resourceMan;
-        private static System.Globalization.CultureInfo resourceCulture;
 
         internal static System.Resources.ResourceManager ResourceManager
         {
@@ -20,32 +19,32 @@ namespace WebEPGfr.Properties
 
         internal static System.Drawing.Bitmap hover_WebEPGfr
         {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("hover_WebEPGfr", resourceCulture); }
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("hover_WebEPGfr"); }
         }
 
         internal static System.Drawing.Bitmap hover_ZguideTV
         {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("hover_ZguideTV", resourceCulture); }
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("hover_ZguideTV"); }
         }
 
         internal static System.Drawing.Bitmap hover_kazer
         {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("hover_kazer", resourceCulture); }
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("hover_kazer"); }
         }
 
         internal static System.Drawing.Bitmap exclamation
         {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("exclamation", resourceCulture); }
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("exclamation"); }
         }
 
         internal static System.Drawing.Bitmap calendrier
         {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("calendrier", resourceCulture); }
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("calendrier"); }
         }
 
         internal static System.Drawing.Bitmap horloge
         {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("horloge", resourceCulture); }
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("horloge"); }
         }
     }
 }
