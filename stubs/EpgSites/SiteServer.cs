@@ -1,7 +1,7 @@
 // Stand-in for the guide sites (kazer, xmltv.dtdns.net, the xmltv.dtd address, channel logos): an
 // HTTP server on a loopback port that the plugins reach as their web proxy. It answers any request
 // with the file <folder>/<host>/<path and query>, 404 otherwise.
-//   EpgSites [folder] [port]   (defaults: EPG_SITES_DIR or the sample beside this file, EPG_SITES_PORT or 18080)
+//   EpgSites [folder] [port]   (defaults: EPG_SITES_DIR or ./sample, EPG_SITES_PORT or 18080)
 using System;
 using System.IO;
 using System.Net;
