@@ -23,11 +23,11 @@ cp "$ROOT"/001_WebEPGfr/skin/*.xml "$MP"/skin/
 XML
 trap stop_started EXIT
 start_xvfb
-# The guide sites' stand-in, reached by the plugins as their web proxy; links print their address.
+# The guide sites' stand-in, reached by the plugins as their web proxy.
 EPG_SITES_PORT="${EPG_SITES_PORT:-18080}"
 mono "$ROOT"/stubs/EpgSites/bin/Debug/net48/EpgSites.exe "${EPG_SITES_DIR:-$ROOT/stubs/EpgSites/sample}" "$EPG_SITES_PORT" &
 STARTED_PIDS+=($!)
-export http_proxy="http://127.0.0.1:$EPG_SITES_PORT/" BROWSER=echo
+export http_proxy="http://127.0.0.1:$EPG_SITES_PORT/"
 rm -f "$MP"/plugins/Windows/TvPlugin.dll
 if [ "${TVSERVER:-}" = 1 ]; then
     start_mariadb
