@@ -83,6 +83,15 @@ namespace WebEPGfr.Tests
             Assert.Equal(DayOfWeek.Monday, prochain.DayOfWeek);
             Assert.Equal(new TimeSpan(6, 45, 0), prochain.TimeOfDay);
 
+            // ZguideTV : la correspondance est écrite sous le nom que cherchent l'écran et le grabber.
+            Champ<RadioButton>(setup, "Bouton_ZguideTV").Checked = true;
+            liste.Items.Add(new ListViewItem(new[] { "France 5", "France 5" }));
+            Cliquer(setup, "Config_Sauver_Click");
+            Assert.Equal("Configuration ZguideTV sauvegardée", Info(setup));
+            string sMapping = Path.Combine(_installation.Xmltv, InfosSuivantSites.GetMappingFileName(InfosSuivantSites.Grabber.ZGuideTV));
+            Assert.True(File.Exists(sMapping));
+            Assert.Equal(new[] { "France 5;France 5" }, File.ReadAllLines(sMapping));
+
             Champ<TextBox>(setup, "Repertoire_XMLTV_WebEPGfr").Text = "";
             Champ<TextBox>(setup, "Nom_Fichier_Guide_WebEPGfr").Text = "";
             Cliquer(setup, "Config_Sauver_Click");

@@ -128,7 +128,7 @@ namespace WebEPGfr
 
         void EcrireZguideTvConfiguration()
         {
-            EcrireConfiguration("ZguideTVIntegrator.ini");
+            EcrireConfiguration(InfosSuivantSites.GetMappingFileName(InfosSuivantSites.Grabber.ZGuideTV));
         }
 
         /// <summary>
