@@ -362,17 +362,13 @@ namespace WebEPGfr
 
 
         /// <summary>
-        /// Runs on the background thread started in tabControl1_Selecting. It rebuilds
-        /// liste_chaines with one row per visible TV channel, pre-filled from the mapping file when
-        /// the download succeeds.
+        /// Shared by both variants of the channel tab: prepares oGrabber for the active site,
+        /// downloads its guide and reads the mapping file. Returns the download status.
         /// </summary>
-        void Initialise_variables_onglet_chaines_TVServer(InfosSuivantSites.Grabber oUsedGrabber)
+        long Initialise_grabber_onglet_chaines(InfosSuivantSites.Grabber oUsedGrabber)
         {
-            // On stocke les chaines TV de MediaPortal
             long lStatus = -1;
 
-            // Vidage de la liste des chaines
-            liste_chaines.Items.Clear();
             // Initialisation de l'objet XMGrabber : Lecture du fichier guide actif
             oGrabber = new XMLGrabber();
             oGrabber.Configuration.Fichier_Guide_WebEPGfr = Nom_Fichier_Guide_WebEPGfr.Text.ToString();
@@ -410,6 +406,22 @@ namespace WebEPGfr
             {
                 oGrabber.GetMappings(oGrabber.Configuration.MappingFile);
             }
+            return lStatus;
+        }
+
+        /// <summary>
+        /// Runs on the background thread started in tabControl1_Selecting. It rebuilds
+        /// liste_chaines with one row per visible TV channel, pre-filled from the mapping file when
+        /// the download succeeds.
+        /// </summary>
+        void Initialise_variables_onglet_chaines_TVServer(InfosSuivantSites.Grabber oUsedGrabber)
+        {
+            // On stocke les chaines TV de MediaPortal
+            long lStatus = -1;
+
+            // Vidage de la liste des chaines
+            liste_chaines.Items.Clear();
+            lStatus = Initialise_grabber_onglet_chaines(oUsedGrabber);
 
             // On charge les chaines télé visible et trié presonnallement dans mediaportal
             SqlBuilder sb = new SqlBuilder(Gentle.Framework.StatementType.Select, typeof(Channel));
@@ -458,40 +470,8 @@ namespace WebEPGfr
         /// </summary>
         void Initialise_variables_onglet_chaines(InfosSuivantSites.Grabber oUsedGrabber)
         {
-            long lStatus = -1;
-
             liste_chaines.Items.Clear();
-            oGrabber = new XMLGrabber();
-            oGrabber.Configuration.Fichier_Guide_WebEPGfr = Nom_Fichier_Guide_WebEPGfr.Text.ToString();
-            oGrabber.Configuration.Repertoire_XMLTV_Mediaportal = Repertoire_XMLTV_MP.Text.ToString();
-            oGrabber.Configuration.Repertoire_XMLTV_WebEPGfr = Repertoire_XMLTV_WebEPGfr.Text.ToString();
-
-            if (oUsedGrabber == InfosSuivantSites.Grabber.Kazer)
-            {
-                if (kazer_UserName.Text.Length > 0)
-                {
-                    oGrabber.Configuration.DownloadUri = new Uri(@"http://www.kazer.org/tvguide.xml?u=" + kazer_UserName.Text.ToString());
-                }
-            }
-            else
-            {
-                if (Bouton_ZguideTV_TNT.Checked)
-                {
-                    oGrabber.Configuration.DownloadUri = new Uri(@"http://xmltv.dtdns.net/download/tnt.zip");
-                }
-                else
-                {
-                    oGrabber.Configuration.DownloadUri = new Uri(@"http://xmltv.dtdns.net/download/complet.zip");
-                }
-            }
-
-            oGrabber.Configuration.MappingFile = InfosSuivantSites.GetMappingFileName(oUsedGrabber);
-
-            lStatus = oGrabber.DownloadXmlTvFile(oGrabber.Configuration.DownloadUri);
-            if (lStatus == 0)
-            {
-                oGrabber.GetMappings(oGrabber.Configuration.MappingFile);
-            }
+            long lStatus = Initialise_grabber_onglet_chaines(oUsedGrabber);
 
             // On charge les chaines télé du guide télé de MediaPortal
             string sGuideMP = oGrabber.Configuration.Repertoire_XMLTV_Mediaportal + _Nom_Fichier_Guide_MP;
