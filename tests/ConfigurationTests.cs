@@ -125,6 +125,7 @@ namespace WebEPGfr.Tests
             Guide(Path.Combine(_installation.Xmltv, "TVguide.xml"), "TF1 HD", "Arte");
             _installation.Configurer();
             File.WriteAllText(Path.Combine(_installation.Xmltv, "KazerIntegrator.ini"), "TF1;TF1 HD\n");
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             WebEPGfrSetup setup = new WebEPGfrSetup();
             setup.Show();
             TabControl onglets = Champ<TabControl>(setup, "tabControl1");

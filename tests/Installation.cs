@@ -34,6 +34,8 @@ namespace WebEPGfr.Tests
         {
             WritableAppSettings.Install();
             WebAddresses.Install();
+            // Comme .NET sous le débogueur : toucher un contrôle hors de son thread lève une exception.
+            Control.CheckForIllegalCrossThreadCalls = true;
             ConfigurationManagerAppSettings(null);
             Xmltv = Path.Combine(Dossier, "xmltv");
             foreach (string sDossier in new[] { "config", "plugins/Windows", "thumbs/tv/logos", "xmltv" })

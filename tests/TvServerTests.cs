@@ -72,6 +72,7 @@ namespace WebEPGfr.Tests
             _installation.Configurer();
             ConfigurationManagerAppSettings(Config.GetFile(Config.Dir.Config, "gentle.config"));
             File.WriteAllText(Path.Combine(_installation.Xmltv, "KazerIntegrator.ini"), "TF1;TF1 HD\n");
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             WebEPGfrSetup setup = new WebEPGfrSetup();
             setup.Show();
             TabControl onglets = Champ<TabControl>(setup, "tabControl1");

@@ -46,6 +46,8 @@ namespace WebEPGfr
         private ListViewItem MyItem;
         private System.Threading.Thread tMajListeChaine;
         private CloseTransportDelegate mCMajListeChaine;
+        // Le thread de mise à jour de la liste touche aux contrôles par ce contexte, celui de l'écran
+        private SynchronizationContext oContexteEcran;
 
         private delegate void CloseTransportDelegate();
 
@@ -420,7 +422,7 @@ namespace WebEPGfr
             long lStatus = -1;
 
             // Vidage de la liste des chaines
-            liste_chaines.Items.Clear();
+            oContexteEcran.Send(delegate { liste_chaines.Items.Clear(); }, null);
             lStatus = Initialise_grabber_onglet_chaines(oUsedGrabber);
 
             // On charge les chaines télé visible et trié presonnallement dans mediaportal
@@ -457,7 +459,7 @@ namespace WebEPGfr
                         }
                     }
                 }
-                liste_chaines.Items.Add(MyItem);
+                oContexteEcran.Send(delegate { liste_chaines.Items.Add(MyItem); }, null);
            }
             // Liberation de l'objet TV
             channels = null;
@@ -470,7 +472,7 @@ namespace WebEPGfr
         /// </summary>
         void Initialise_variables_onglet_chaines(InfosSuivantSites.Grabber oUsedGrabber)
         {
-            liste_chaines.Items.Clear();
+            oContexteEcran.Send(delegate { liste_chaines.Items.Clear(); }, null);
             long lStatus = Initialise_grabber_onglet_chaines(oUsedGrabber);
 
             // On charge les chaines télé du guide télé de MediaPortal
@@ -492,7 +494,7 @@ namespace WebEPGfr
                         }
                     }
                 }
-                liste_chaines.Items.Add(new ListViewItem(ary));
+                oContexteEcran.Send(delegate { liste_chaines.Items.Add(new ListViewItem(ary)); }, null);
             }
         }
 
@@ -636,6 +638,7 @@ namespace WebEPGfr
                     {
                         //Lancement du thread de mise à jour de la liste des chaînes avec CallBack
                         mCMajListeChaine = new CloseTransportDelegate(this.CloseThreadedMajListeChaine);
+                        oContexteEcran = SynchronizationContext.Current;
                         // While tMajListeChaine is not null, it acts as the busy flag: Quit and
                         // both test buttons refuse to act.
                         tMajListeChaine = new System.Threading.Thread(new ThreadStart(this.Mise_a_jour_Liste_chaines));
@@ -1002,8 +1005,9 @@ namespace WebEPGfr
             else
                 Initialise_variables_onglet_chaines(_GrabberMethod);
 
-            // Called once loading ends, to clear the wait message and release the busy flag.
-            mCMajListeChaine();
+            // Called once loading ends, on the form's thread, to clear the wait message and release
+            // the busy flag.
+            oContexteEcran.Send(delegate { mCMajListeChaine(); }, null);
         }
 
         private void CloseThreadedMajListeChaine()
