@@ -99,6 +99,11 @@ namespace WebEPGfr.Tests
             XMLTVFile guide = new XMLTVFile();
             guide.Load(_sGuideMP);
             Assert.Equal(new[] { "France 2", "France 3 HD", "TF1" }, guide.Channel_List().ToArray());
+
+            // Le guide de WebEPGfr peut porter le nom du fichier de l'archive.
+            new XmlConfig().WriteXmlConfig("WebEPGfr", "WebEPGfr", "Nom du fichier guide de WebEPGfr", "tnt.xml");
+            Assert.Equal("Téléchargement terminé", Bouton(Fenetre(), 2));
+            Assert.True(File.Exists(Path.Combine(_installation.Xmltv, "tnt.xml")));
         }
 
         [Fact]

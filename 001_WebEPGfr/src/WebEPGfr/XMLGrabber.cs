@@ -337,7 +337,11 @@ namespace WebEPGfr
                                 Log.Info("WebEPGfr : Copie Unsafe");
                                 fXmlToClean.CopyTo(sPath, true);
                             }
-                            fXmlToClean.Delete();
+                            // The guide may already bear the destination name: it is then the saved output
+                            if (fXmlToClean.Name.ToLower() != this.Configuration.DestinationFile.ToString().ToLower())
+                            {
+                                fXmlToClean.Delete();
+                            }
                         }
 
                         w = null;
