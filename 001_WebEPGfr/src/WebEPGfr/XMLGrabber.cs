@@ -382,8 +382,8 @@ namespace WebEPGfr
 
         private void DownloadPoster(string fsUrl, string lsPosterLocation)
         {
-            // Get File Name
-            string lsFilename = fsUrl.Substring(fsUrl.LastIndexOf("/") + 1);
+            // Get File Name, without any folder part, so that the image stays in the logos folder
+            string lsFilename = fsUrl.Substring(fsUrl.LastIndexOfAny(new char[] { '/', '\\' }) + 1);
             string lsExtension = lsFilename.Substring(lsFilename.IndexOf("."));
             lsFilename = lsFilename.Replace(lsExtension, "");
             
