@@ -105,6 +105,8 @@ namespace WebEPGfr.Tests
                 Assert.Equal(grabber.Configuration.Repertoire_XMLTV_WebEPGfr, relu.Configuration.Repertoire_XMLTV_WebEPGfr);
                 Assert.Equal("guide.xml", relu.Configuration.Fichier_Guide_WebEPGfr);
                 Assert.Equal("demo", relu.Configuration.UserHash);
+                // Le dossier de WebEPGfr n'existe pas : le téléchargement échoue.
+                Assert.Equal(-1, relu.DownloadXmlTvFile(new Uri("http://www.kazer.org/tvguide.xml?u=demo")));
                 Assert.Equal("http://www.kazer.org/tvguide.xml?u=demo", new InfosSuivantSites().URL_de_download());
             }
         }

@@ -540,7 +540,7 @@ namespace WebEPGfr
                 this.Configuration.DownloadUri = oUri;
                 return sRet + @"\ZallerelTemp.txt";
             }
-            catch { return sRet; }
+            catch { return ""; }
         }
 
         private string ZipFileDownloader(Uri oURi)
