@@ -88,7 +88,7 @@ namespace WebEPGfr.Tests
         }
 
         [Fact]
-        public void XMLGrabber_ReadConfig_relit_ce_que_SaveConfig_a_ecrit()
+        public void XMLGrabber_relit_ses_reglages_et_telecharge_a_l_adresse_de_l_utilisateur()
         {
             using (new Installation())
             {
@@ -105,6 +105,10 @@ namespace WebEPGfr.Tests
                 Assert.Equal(grabber.Configuration.Repertoire_XMLTV_WebEPGfr, relu.Configuration.Repertoire_XMLTV_WebEPGfr);
                 Assert.Equal("guide.xml", relu.Configuration.Fichier_Guide_WebEPGfr);
                 Assert.Equal("demo", relu.Configuration.UserHash);
+                XMLGrabber kazer = new XMLGrabber();
+                kazer.Configuration.Repertoire_XMLTV_WebEPGfr = _sDossier;
+                kazer.Configuration.UserHash = "demo";
+                Assert.Equal(0, kazer.DownloadXmlTvFile());
                 // Le dossier de WebEPGfr n'existe pas : le téléchargement échoue.
                 Assert.Equal(-1, relu.DownloadXmlTvFile(new Uri("http://www.kazer.org/tvguide.xml?u=demo")));
                 Assert.Equal("http://www.kazer.org/tvguide.xml?u=demo", new InfosSuivantSites().URL_de_download());

@@ -26,7 +26,8 @@ namespace WebEPGfr
         {
             get { 
 
-                if (this._sUserHash != null &&   this._oDownloadUri==null)
+                // The temp folder that AutoConfigure sets is no download address
+                if (this._sUserHash != null &&   (this._oDownloadUri==null || this._oDownloadUri.IsFile))
                 {
                     this._oDownloadUri = new Uri("http://www.kazer.org/tvguide.xml?u=" + this._sUserHash); 
                 }
