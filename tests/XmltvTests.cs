@@ -72,6 +72,7 @@ namespace WebEPGfr.Tests
             Assert.Equal(-1, guide.Channel_Merge("inconnue", "TF1.id"));
             Assert.Equal(-1, guide.Channel_Merge("TF1.id", "inconnue"));
             Assert.Equal(0, guide.Channel_Delete("tf1.ID"));
+            Assert.Equal("France 2 / France 2.id,France 2.id", Chaines(guide));
             Assert.Equal(-1, guide.Channel_Delete("inconnue"));
             Assert.Equal(-1, guide.Channel_Delete(new XMLTVChannel()));
 

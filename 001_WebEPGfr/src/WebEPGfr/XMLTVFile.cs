@@ -193,8 +193,16 @@ namespace WebEPGfr
                 {
                     if (objNode.Attributes["id"].Value.ToLower () == sIdToDelete.ToLower ())
                     {
-                        objNode.RemoveAll();
+                        // Les programmes de la chaîne partent avec elle
+                        XmlNodeList oXNLProgrammes = this.GetElementsByTagName("programme");
+                        for (int x = oXNLProgrammes.Count - 1; x >= 0; x--)
+                        {
+                            if (((XmlElement)oXNLProgrammes[x]).GetAttribute("channel").ToLower() == sIdToDelete.ToLower()) { oXNLProgrammes[x].ParentNode.RemoveChild(oXNLProgrammes[x]); }
+                        }
+                        objNode.ParentNode.RemoveChild(objNode);
                         dRes = 0;
+                        // La liste des chaînes a changé
+                        break;
                     }
                 }
                 catch { }
