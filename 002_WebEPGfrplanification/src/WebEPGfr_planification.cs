@@ -105,7 +105,14 @@ namespace WebEPGfr_planification
                     }
                     // Runs whether or not the download above threw.
                     Log.Info("WebEPGfr_planification.Run: lancement de la mise à jour de WebEPGfr");
-                    WebEPGfr.MiseAjour();
+                    try
+                    {
+                        WebEPGfr.MiseAjour();
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.Error("WebEPGfr_planification.Run: mise à jour WebEPGfr exception:{0} {1}", ex.Message, ex.StackTrace);
+                    }
                     Log.Info("WebEPGfr_planification.Run: mise à jour terminée");
 
                     _epgLog.Info(LogType.WebEPG, "WebEPGfr_planification: terminé");
