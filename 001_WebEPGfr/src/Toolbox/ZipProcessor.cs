@@ -37,6 +37,7 @@ namespace Toolbox
                      )
         {
             bool Operator = false;
+            ICSharpCode.SharpZipLib.Zip.ZipOutputStream zipStream = null;
             try
             {
                 string sZipDestination;
@@ -49,7 +50,7 @@ namespace Toolbox
                 sZipDestination = Path.GetDirectoryName(sPathFichierSource) + "\\"
                      + Path.GetFileNameWithoutExtension(sPathFichierSource) + sExtension;
 
-                ICSharpCode.SharpZipLib.Zip.ZipOutputStream zipStream =
+                zipStream =
                 new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(File.Create(sZipDestination));
                 zipStream.SetLevel(iZipLevel);
 
@@ -79,7 +80,11 @@ namespace Toolbox
                 }
                 return Operator;
             }
-            catch { return Operator; } 
+            catch
+            {
+                if (zipStream != null) { zipStream.Close(); }
+                return Operator;
+            } 
         } // ZipFile method end
         /// <summary>
         /// UnZipFile
@@ -90,10 +95,12 @@ namespace Toolbox
             int iSize = 4096;
             byte[] aBuffer = new byte[4096];
             bool bOperationIsOk = false;
+            ICSharpCode.SharpZipLib.Zip.ZipInputStream oZIS = null;
+            FileStream oFS = null;
 
             try 
             {
-                ICSharpCode.SharpZipLib.Zip.ZipInputStream oZIS = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(File.OpenRead(sPathFichierSource));
+                oZIS = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(File.OpenRead(sPathFichierSource));
                 ICSharpCode.SharpZipLib.Zip.ZipEntry oZE = oZIS.GetNextEntry();
                 string sDossierSource = Path.GetDirectoryName(sPathFichierSource);
                 sPathFichierDestination = sDossierSource + "\\" + oZE.Name;
@@ -104,7 +111,7 @@ namespace Toolbox
                     return bOperationIsOk;
                 }
                 
-                FileStream oFS = new FileStream(sPathFichierDestination, FileMode.Create);
+                oFS = new FileStream(sPathFichierDestination, FileMode.Create);
                 while (oZE != null)
                 {
                     iSize = oZIS.Read(aBuffer, 0, iSize);
@@ -120,7 +127,12 @@ namespace Toolbox
                 bOperationIsOk = true;
                 return bOperationIsOk;
             }
-            catch { return bOperationIsOk; }
+            catch
+            {
+                if (oFS != null) { oFS.Close(); }
+                if (oZIS != null) { oZIS.Close(); }
+                return bOperationIsOk;
+            }
         } // UnZipFile method end
 
         private static bool IsInsideFolder(string sFolder, string sPath)
