@@ -119,7 +119,7 @@ namespace WebEPGfr
                 {
                     if (objNode.Attributes["id"].Value.ToLower() == sId.ToLower())
                     {
-                        objNode.InnerXml = "<display-name>" + oNewChannel.sDisplayName + "</display-name>"; 
+                        objNode.InnerXml = "<display-name>" + System.Security.SecurityElement.Escape(oNewChannel.sDisplayName) + "</display-name>"; 
                         dRes = 0;
                     }
                 }
