@@ -232,6 +232,8 @@ namespace WebEPGfr
         public long DoMapping()
         {
             long dRes = -1;
+            StreamReader r = null;
+            StreamWriter w = null;
             try
             {
                 if (this.IsMappingFileExist() == 0)
@@ -247,9 +249,9 @@ namespace WebEPGfr
                         oXmlTvFile.CopyTo(oXmlTvFile.Directory + @"\" + "Writing.xml", true);
 
                         
-                        StreamReader r = new StreamReader(oXmlTvFile.Directory + @"\" + "Writing.xml",Encoding.GetEncoding("iso-8859-1"));
+                        r = new StreamReader(oXmlTvFile.Directory + @"\" + "Writing.xml",Encoding.GetEncoding("iso-8859-1"));
 
-                        StreamWriter w = new StreamWriter(this.Configuration.File.ToString(), false, r.CurrentEncoding);
+                        w = new StreamWriter(this.Configuration.File.ToString(), false, r.CurrentEncoding);
 
                         XMLTVFile oNewFile = null;
 
@@ -376,7 +378,10 @@ namespace WebEPGfr
                     }
                 }
             }
-            catch {
+            catch (System.Exception Ex) {
+                Log.Info("WebEPGfr : Probleme durant le mapping - " + Ex.Message);
+                if (w != null) { w.Close(); }
+                if (r != null) { r.Close(); }
             }
             return dRes;
         }
