@@ -505,10 +505,12 @@ namespace WebEPGfr
             string sRet = "";
             WebClient webClient = new System.Net.WebClient();
             webClient.Encoding = Encoding.GetEncoding("iso-8859-1");
+            Stream objStream = null;
+            StreamWriter sw = null;
 
             try
             {
-                  Stream objStream = webClient.OpenRead(oUri.ToString());
+                  objStream = webClient.OpenRead(oUri.ToString());
                   StreamReader sr = new StreamReader(objStream, Encoding.GetEncoding("iso-8859-1"));
 
                   if (this.Configuration.Repertoire_XMLTV_WebEPGfr != null)
@@ -520,7 +522,7 @@ namespace WebEPGfr
                       sRet = Environment.GetEnvironmentVariable("TEMP").ToString();
                   }
 
-                  StreamWriter sw = new StreamWriter (sRet + @"\ZallerelTemp.txt",false,sr.CurrentEncoding);
+                  sw = new StreamWriter (sRet + @"\ZallerelTemp.txt",false,sr.CurrentEncoding);
               
                   string Line = "";
 
@@ -546,7 +548,13 @@ namespace WebEPGfr
                 this.Configuration.DownloadUri = oUri;
                 return sRet + @"\ZallerelTemp.txt";
             }
-            catch { return ""; }
+            catch
+            {
+                if (sw != null) { sw.Close(); }
+                if (objStream != null) { objStream.Close(); }
+                webClient.Dispose();
+                return "";
+            }
         }
 
         private string ZipFileDownloader(Uri oURi)
@@ -653,15 +661,17 @@ namespace WebEPGfr
             string sRet = string.Empty;
             WebClient webClient = new System.Net.WebClient();
             webClient.Encoding = Encoding.GetEncoding("iso-8859-1");
+            Stream objStream = null;
+            StreamWriter sw = null;
 
             try
             {
-                Stream objStream = webClient.OpenRead(oUri.ToString());
+                objStream = webClient.OpenRead(oUri.ToString());
                 StreamReader sr = new StreamReader(objStream, Encoding.GetEncoding("iso-8859-1"));
 
                 sRet = sDestinationPath;
 
-                StreamWriter sw = new StreamWriter(sRet, false, sr.CurrentEncoding);
+                sw = new StreamWriter(sRet, false, sr.CurrentEncoding);
 
                 string Line = string.Empty;
 
@@ -684,7 +694,13 @@ namespace WebEPGfr
                 objStream = null;
                 webClient = null;
             }
-            catch { return string.Empty; }
+            catch
+            {
+                if (sw != null) { sw.Close(); }
+                if (objStream != null) { objStream.Close(); }
+                webClient.Dispose();
+                return string.Empty;
+            }
 
             if (File.Exists(sDestinationPath)) { return sDestinationPath; } else { return string.Empty; }
         }
