@@ -88,6 +88,14 @@ namespace WebEPGfr.Tests
             Servir("www.kazer.org/tvguide.xml?u=pasxml", "ceci n'est pas un guide");
             new XmlConfig().WriteXmlConfig("WebEPGfr", "Kazer", "Uri", "pasxml");
             Assert.Equal("Fichier non Conforme", Bouton(Fenetre(), 2));
+
+            // Seul le nom entier est remplacé : TF1 Séries Films reste tel quel.
+            Guide(Path.Combine(Sites, "www.kazer.org", "tvguide.xml?u=series"), "TF1", "TF1 Séries Films");
+            Guide(_sGuideMP, "TF1 HD", "TF1 Séries Films");
+            new XmlConfig().WriteXmlConfig("WebEPGfr", "Kazer", "Uri", "series");
+            Assert.Equal("Téléchargement terminé", Bouton(Fenetre(), 2));
+            guide.Load(_sGuideMP);
+            Assert.Equal(new[] { "TF1 HD", "TF1 Séries Films" }, guide.Channel_List().ToArray());
         }
 
         [Fact]

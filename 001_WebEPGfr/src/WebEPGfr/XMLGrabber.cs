@@ -594,10 +594,11 @@ namespace WebEPGfr
 
                     foreach (DictionaryEntry o in this)
                     {
-                        if (sRet.IndexOf(o.Key.ToString()) > 0) {  
+                        // Only the whole name is replaced: "TF1" leaves "TF1 Séries Films" as it is
+                        if (sRet.IndexOf(">" + o.Key.ToString() + "<") > 0) {  
                             Log.Info("WebEPGfr : mapping trouvé " + o.Key.ToString() + "->" + o.Value.ToString());
                         }
-                        sRet = sRet.Replace(o.Key.ToString(), o.Value.ToString());
+                        sRet = sRet.Replace(">" + o.Key.ToString() + "<", ">" + o.Value.ToString() + "<");
                     }
                 }
             }
