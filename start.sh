@@ -8,11 +8,11 @@ build_all
 MP="$(mkdir -p "${MEDIAPORTAL_DIR:-$ROOT/mediaportal}" && cd "${MEDIAPORTAL_DIR:-$ROOT/mediaportal}" && pwd)"
 export MEDIAPORTAL_DIR="$MP"
 mkdir -p "$MP"/config "$MP"/plugins/Windows "$MP"/plugins/process "$MP"/skin "$MP"/thumbs/tv/logos "$MP"/xmltv
-cp -r "$ROOT"/001_WebEPGfr/src/WebEPGfr/bin/Debug/net48/. "$MP"/
+cp -r "$ROOT"/WebEPGfr/src/WebEPGfr/bin/Debug/net48/. "$MP"/
 cp -r "$ROOT"/stubs/MediaPortalHost/bin/Debug/net48/. "$MP"/
 mv "$MP"/WebEPGfr.dll "$MP"/WebEPGfr.dll.config "$MP"/libwininet.so "$MP"/plugins/Windows/
-cp "$ROOT"/002_WebEPGfrplanification/src/bin/Debug/net48/WebEPGfr_planification.dll "$MP"/plugins/process/
-cp "$ROOT"/001_WebEPGfr/skin/*.xml "$MP"/skin/
+cp "$ROOT"/WebEPGfr_planification/src/bin/Debug/net48/WebEPGfr_planification.dll "$MP"/plugins/process/
+cp "$ROOT"/WebEPGfr/skin/*.xml "$MP"/skin/
 [ -f "$MP"/config/MediaPortal.xml ] || cat > "$MP"/config/MediaPortal.xml <<XML
 <?xml version="1.0" encoding="utf-8"?>
 <profile>

@@ -41,7 +41,7 @@ namespace WebEPGfr.Tests
             foreach (string sDossier in new[] { "config", "plugins/Windows", "thumbs/tv/logos", "xmltv" })
                 Directory.CreateDirectory(Path.Combine(Dossier, sDossier));
             Config.BaseDir = Dossier;
-            GUIGraphicsContext.Skin = Path.Combine(Racine, "001_WebEPGfr", "skin");
+            GUIGraphicsContext.Skin = Path.Combine(Racine, "WebEPGfr", "skin");
             File.WriteAllText(Config.GetFile(Config.Dir.Config, "MediaPortal.xml"),
                 "<profile><section name=\"xmltv\"><entry name=\"folder\">" + Xmltv + "</entry></section></profile>");
             if (_serveur == null)
