@@ -115,7 +115,6 @@ namespace WebEPGfr
             bool tvServerOk;
             if (_TVServer)
             {
-                tvServerOk = false;
                 Verif_Config_TVServer(out tvServerOk);
                 if (!tvServerOk)
                     return;
@@ -262,7 +261,7 @@ namespace WebEPGfr
         {
             if (_sInfoEtatEnCours != _sInfoEtatBackup)
             {
-                GUIControl.SetControlLabel(GetID, (int)ctrl.message_info, _sInfoEtatEnCours.ToString());
+                GUIControl.SetControlLabel(GetID, (int)ctrl.message_info, _sInfoEtatEnCours);
                 _sInfoEtatBackup = _sInfoEtatEnCours;
             }
         }
@@ -278,7 +277,7 @@ namespace WebEPGfr
             {
                 try
                 {
-                    HttpWebRequest request = (HttpWebRequest)WebRequest.Create(InfosSuivantSites.URL_de_verification());
+                    WebRequest.Create(InfosSuivantSites.URL_de_verification());
                 }
                 catch (Exception ex)
                 {
@@ -558,7 +557,7 @@ namespace WebEPGfr
                 oIntegration.ChannelsToKeep.Add(channel.DisplayName);
             }
             channels = null;
-            Log.Info("PostProcessing avec serveur Télé : Suppression des canaux inutiles dans :" + oIntegration.Configuration.Fichier_Guide_WebEPGfr.ToString());
+            Log.Info("PostProcessing avec serveur Télé : Suppression des canaux inutiles dans :" + oIntegration.Configuration.Fichier_Guide_WebEPGfr);
         }
 
         /// <summary>
@@ -573,7 +572,7 @@ namespace WebEPGfr
             XMLTVFile oGuideMP = new XMLTVFile();
             oGuideMP.Load(_Chemin_guide_MP);
             oIntegration.ChannelsToKeep = oGuideMP.Channel_List();
-            Log.Info("PostProcessing sans serveur Télé : Suppression des canaux inutiles dans :" + oIntegration.Configuration.Fichier_Guide_WebEPGfr.ToString());
+            Log.Info("PostProcessing sans serveur Télé : Suppression des canaux inutiles dans :" + oIntegration.Configuration.Fichier_Guide_WebEPGfr);
         }
 
         /// <summary>
@@ -582,7 +581,7 @@ namespace WebEPGfr
         /// </summary>
         private void Execute_MiseAJour()
         {
-            bool copieOk = false;
+            bool copieOk;
             Copie_TVGuide(out copieOk);
             if (copieOk)
             {
