@@ -36,7 +36,7 @@ namespace Toolbox
                      int iZipLevel
                      )
         {
-            bool Operator = false;
+            bool bOperationIsOk = false;
             ICSharpCode.SharpZipLib.Zip.ZipOutputStream zipStream = null;
             try
             {
@@ -66,11 +66,11 @@ namespace Toolbox
                         iSize = oDn.Read(aBuffer, 0, iSize);
                         if (iSize > 0) { zipStream.Write(aBuffer, 0, iSize); }
                     }
-                    Operator = true;
+                    bOperationIsOk = true;
                 }
                 catch
                 {
-                    Operator = false;
+                    bOperationIsOk = false;
                 }
                 finally
                 {
@@ -78,12 +78,12 @@ namespace Toolbox
                     zipStream.Close();
                     oDn.Close();
                 }
-                return Operator;
+                return bOperationIsOk;
             }
             catch
             {
                 if (zipStream != null) { zipStream.Close(); }
-                return Operator;
+                return bOperationIsOk;
             } 
         } // ZipFile method end
         /// <summary>
@@ -147,7 +147,7 @@ namespace Toolbox
 
             public override string ToString()
             {
-                return this.sPathFichierDestination.ToString();
+                return this.sPathFichierDestination;
             }
     } // class end
 }
