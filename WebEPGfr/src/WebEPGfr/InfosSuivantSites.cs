@@ -53,7 +53,7 @@ namespace WebEPGfr
             try
             {
                 _oParametre.Add(Grabber.Kazer.ToString(), XmlConfig.ReadXmlConfig("WebEPGfr", "Kazer", "Uri", ""));
-                _oParametre.Add(Grabber.ZGuideTV.ToString(), XmlConfig.ReadXmlConfig("WebEPGfr", "ZguideTV", "Uri", "http://xmltv.dtdns.net/download/tnt.zip").ToString());
+                _oParametre.Add(Grabber.ZGuideTV.ToString(), XmlConfig.ReadXmlConfig("WebEPGfr", "ZguideTV", "Uri", "http://xmltv.dtdns.net/download/tnt.zip"));
             }
             catch
             {
