@@ -180,12 +180,12 @@ namespace WebEPGfr
         void EcrireXMLConfig()
         {
             // Ecriture du fichier xml de configuration
-            XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", "Repertoire XMLTV de MP", Repertoire_XMLTV_MP.Text.ToString());
+            XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", "Repertoire XMLTV de MP", Repertoire_XMLTV_MP.Text);
             // The MediaPortal guide name always comes from the constant, never from a field the
             // user can edit.
-            XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", "Nom du fichier guide de MP", _Nom_Fichier_Guide_MP.ToString());
-            XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", "Repertoire XMLTV de WebEPGfr", Repertoire_XMLTV_WebEPGfr.Text.ToString());
-            XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", "Nom du fichier guide de WebEPGfr", Nom_Fichier_Guide_WebEPGfr.Text.ToString());
+            XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", "Nom du fichier guide de MP", _Nom_Fichier_Guide_MP);
+            XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", "Repertoire XMLTV de WebEPGfr", Repertoire_XMLTV_WebEPGfr.Text);
+            XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", "Nom du fichier guide de WebEPGfr", Nom_Fichier_Guide_WebEPGfr.Text);
 
             XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", "backup", backup.Checked);
             XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", "PostProcess", guiChkpostprocess.Checked);
@@ -203,7 +203,7 @@ namespace WebEPGfr
             XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", "minute", minute.Value);
             XmlConfig.WriteXmlConfig("WebEPGfr", "WebEPGfr", "planification", activation_planif.Checked);
 
-            XmlConfig.WriteXmlConfig("WebEPGfr", "Kazer", "Uri", kazer_UserName.Text.ToString());
+            XmlConfig.WriteXmlConfig("WebEPGfr", "Kazer", "Uri", kazer_UserName.Text);
 
             // The ZguideTV address is saved from the TNT/complet choice whatever grabber is
             // active.
@@ -373,9 +373,9 @@ namespace WebEPGfr
 
             // Initialisation de l'objet XMGrabber : Lecture du fichier guide actif
             oGrabber = new XMLGrabber();
-            oGrabber.Configuration.Fichier_Guide_WebEPGfr = Nom_Fichier_Guide_WebEPGfr.Text.ToString();
-            oGrabber.Configuration.Repertoire_XMLTV_Mediaportal = Repertoire_XMLTV_MP.Text.ToString();
-            oGrabber.Configuration.Repertoire_XMLTV_WebEPGfr = Repertoire_XMLTV_WebEPGfr.Text.ToString();
+            oGrabber.Configuration.Fichier_Guide_WebEPGfr = Nom_Fichier_Guide_WebEPGfr.Text;
+            oGrabber.Configuration.Repertoire_XMLTV_Mediaportal = Repertoire_XMLTV_MP.Text;
+            oGrabber.Configuration.Repertoire_XMLTV_WebEPGfr = Repertoire_XMLTV_WebEPGfr.Text;
 
             // For Kazer, the address is only set when a user name is entered. For ZguideTV it
             // follows the TNT/complet radio buttons.
@@ -383,7 +383,7 @@ namespace WebEPGfr
             {
                 if (kazer_UserName.Text.Length > 0)
                 {
-                    oGrabber.Configuration.DownloadUri = new Uri(@"http://www.kazer.org/tvguide.xml?u=" + kazer_UserName.Text.ToString());
+                    oGrabber.Configuration.DownloadUri = new Uri(@"http://www.kazer.org/tvguide.xml?u=" + kazer_UserName.Text);
                 }
             }
             else
@@ -528,13 +528,13 @@ namespace WebEPGfr
             // synchronously on the UI thread, so the choice cannot change in between.
             if (Bouton_Kazer.Checked)
             {
-                sText = btnTestConfig.Text.ToString();
+                sText = btnTestConfig.Text;
                 btnTestConfig.Text = "Veuillez Patienter ....";
                 btnTestConfig.Enabled = false;
             }
             else
             { 
-                sText = btnTestConfigZguideTV.Text.ToString();
+                sText = btnTestConfigZguideTV.Text;
                 btnTestConfigZguideTV.Text = "Veuillez Patienter ....";
                 btnTestConfigZguideTV.Enabled = false;
             }
@@ -584,9 +584,9 @@ namespace WebEPGfr
             if (ControleSaisie())
             {
                 oGrabber = new XMLGrabber();
-                oGrabber.Configuration.DestinationFile = Nom_Fichier_Guide_WebEPGfr.Text.ToString();
-                oGrabber.Configuration.Repertoire_XMLTV_Mediaportal = Repertoire_XMLTV_MP.Text.ToString();
-                oGrabber.Configuration.Repertoire_XMLTV_WebEPGfr = Repertoire_XMLTV_WebEPGfr.Text.ToString();
+                oGrabber.Configuration.DestinationFile = Nom_Fichier_Guide_WebEPGfr.Text;
+                oGrabber.Configuration.Repertoire_XMLTV_Mediaportal = Repertoire_XMLTV_MP.Text;
+                oGrabber.Configuration.Repertoire_XMLTV_WebEPGfr = Repertoire_XMLTV_WebEPGfr.Text;
                 oGrabber.Configuration.DownloadUri = new Uri(sUri);
 
                 if (oGrabber.DownloadXmlTvFile() == 0) //XmlTv
@@ -804,7 +804,7 @@ namespace WebEPGfr
                 GuiResetButton();
                 // The address is built from the user name as typed. An empty name is only rejected
                 // when Kazer is the active grabber.
-                string sUri = @"http://www.kazer.org/tvguide.xml?u=" + kazer_UserName.Text.ToString();
+                string sUri = @"http://www.kazer.org/tvguide.xml?u=" + kazer_UserName.Text;
 
                 if (TestGrabber(sUri) == true)
                 {
