@@ -157,7 +157,7 @@ namespace WebEPGfr
                 }
                 oFileInfo = null;
 
-                StreamWriter objRepJson = new StreamWriter(sFichier);
+                StreamWriter swMapping = new StreamWriter(sFichier);
                 string sValue;
                 foreach (ListViewItem Link in liste_chaines.Items)
                 {
@@ -167,11 +167,11 @@ namespace WebEPGfr
                     if (Link.SubItems[1].Text != "rien pour l'instant")
                     {
                         sValue = Link.SubItems[1].Text + ";" + Link.Text;
-                        objRepJson.WriteLine(sValue);
+                        swMapping.WriteLine(sValue);
                     }
                 }
-                objRepJson.Close();
-                objRepJson = null;
+                swMapping.Close();
+                swMapping = null;
             }
         }
         #endregion
@@ -355,9 +355,9 @@ namespace WebEPGfr
 
         private string Version_Plugin()
         {
-            System.Reflection.Assembly interopEntityAssembly = System.Reflection.Assembly.GetExecutingAssembly();
+            System.Reflection.Assembly oAssembly = System.Reflection.Assembly.GetExecutingAssembly();
             string sAppli;
-            sAppli = interopEntityAssembly.GetName().Version.ToString();
+            sAppli = oAssembly.GetName().Version.ToString();
 
             return sAppli;
         }
