@@ -176,12 +176,12 @@ namespace WebEPGfr
         /// <returns></returns>
         public long DownloadXmlTvFile(Uri DownloadUri)
         {
-            if (DownloadUri.OriginalString.ToString().Substring(DownloadUri.OriginalString.ToString().Length - 4, 4)  == ".zip" && DownloadUri.OriginalString.ToLower().StartsWith("http://"))
+            if (DownloadUri.OriginalString.Substring(DownloadUri.OriginalString.Length - 4, 4)  == ".zip" && DownloadUri.OriginalString.ToLower().StartsWith("http://"))
             {
                 this.Configuration.File = ZipFileDownloader(DownloadUri);
                 if (this.Configuration.File.Length > 3 )
                 {
-                    string FileToDelete = this.Configuration.File.ToString ();
+                    string FileToDelete = this.Configuration.File;
                     Toolbox.ZipProcessor fileProcessor;
                     fileProcessor = new Toolbox.ZipProcessor ( this.Configuration.File);
                     if (fileProcessor.UnZipFile()) 
@@ -238,12 +238,9 @@ namespace WebEPGfr
             {
                 if (this.IsMappingFileExist() == 0)
                 {
-                    FileInfo oXmlTvFile = new FileInfo(this.Configuration.File.ToString());
+                    FileInfo oXmlTvFile = new FileInfo(this.Configuration.File);
                     if (oXmlTvFile.Exists)
                     {
-                        WebClient webClient = new System.Net.WebClient();
-                        webClient.Encoding = Encoding.GetEncoding("iso-8859-1"); ;
-
                         //  COPIE DU FICHIER VERS LE CACHE localuser
 
                         oXmlTvFile.CopyTo(oXmlTvFile.Directory + @"\" + "Writing.xml", true);
@@ -251,7 +248,7 @@ namespace WebEPGfr
                         
                         r = new StreamReader(oXmlTvFile.Directory + @"\" + "Writing.xml",Encoding.GetEncoding("iso-8859-1"));
 
-                        w = new StreamWriter(this.Configuration.File.ToString(), false, r.CurrentEncoding);
+                        w = new StreamWriter(this.Configuration.File, false, r.CurrentEncoding);
 
                         XMLTVFile oNewFile = null;
 
@@ -311,18 +308,18 @@ namespace WebEPGfr
                         //  SAUVEGARDE DANS LE DOSSIER
 
                         oNewFile = new XMLTVFile();
-                        oNewFile.Load(this.Configuration.File.ToString());
+                        oNewFile.Load(this.Configuration.File);
 
                         if (this.ChannelsToKeep != null)
                         {
                             Log.Info("WebEPGfr : Preservation des canaux");
                             oNewFile.Channel_KeepOnly(this.ChannelsToKeep);
                         }
-                        FileInfo fXmlToClean = new FileInfo(this.Configuration.File.ToString());
+                        FileInfo fXmlToClean = new FileInfo(this.Configuration.File);
 
                         if (fXmlToClean.Exists)
                         {
-                            String sPath = oXmlTvFile.Directory.ToString() + @"\" + this.Configuration.DestinationFile.ToString();
+                            String sPath = oXmlTvFile.Directory.ToString() + @"\" + this.Configuration.DestinationFile;
 
                             if (File.Exists(sPath))
                             {
@@ -341,7 +338,7 @@ namespace WebEPGfr
                                 fXmlToClean.CopyTo(sPath, true);
                             }
                             // The guide may already bear the destination name: it is then the saved output
-                            if (fXmlToClean.Name.ToLower() != this.Configuration.DestinationFile.ToString().ToLower())
+                            if (fXmlToClean.Name.ToLower() != this.Configuration.DestinationFile.ToLower())
                             {
                                 fXmlToClean.Delete();
                             }
@@ -362,10 +359,10 @@ namespace WebEPGfr
                 }
                 else
                 {
-                    String CheckForCopy = this.Configuration.File.ToString();
-                    if (!CheckForCopy.ToLower().EndsWith(this.Configuration.DestinationFile.ToString().ToLower()))
+                    String CheckForCopy = this.Configuration.File;
+                    if (!CheckForCopy.ToLower().EndsWith(this.Configuration.DestinationFile.ToLower()))
                     {
-                        String sPath = System.IO.Path.Combine(this.Configuration.Repertoire_XMLTV_Mediaportal, this.Configuration.DestinationFile.ToString());
+                        String sPath = System.IO.Path.Combine(this.Configuration.Repertoire_XMLTV_Mediaportal, this.Configuration.DestinationFile);
 
                         if (File.Exists(sPath))
                         {
