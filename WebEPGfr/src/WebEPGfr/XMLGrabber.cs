@@ -411,8 +411,7 @@ namespace WebEPGfr
 
         public bool ValidateXmlTvFile()
         {
-            bool dMergeResult=false;
-            XMLTVFile oXmlTvFile = new XMLTVFile();
+            bool bIsValid=false;
             XmlDocument oXmlFile;
             FileInfo fXmlFile = new FileInfo(this.Configuration.File);
 
@@ -429,7 +428,7 @@ namespace WebEPGfr
                         
                         oXmlFile = new XmlDocument();
                         oXmlFile.Load(this.Configuration.File);
-                        dMergeResult = true;
+                        bIsValid = true;
                     }
                     catch { }
                 }
@@ -437,7 +436,7 @@ namespace WebEPGfr
             catch { }
             fXmlFile = null;
             oXmlFile = null;
-            return dMergeResult;
+            return bIsValid;
         }
         public ArrayList Channel_List()
         {
@@ -641,9 +640,9 @@ namespace WebEPGfr
                     if (Line.IndexOf(';') > 1)
                     {
                         if (Line.Substring(0, 1) !="#"){
-                        string sWayback = Line.Substring(0, Line.IndexOf(';'));
+                        string sSiteChannel = Line.Substring(0, Line.IndexOf(';'));
                         string sConvert = Line.Substring(Line.IndexOf(';') + 1, Line.Length - Line.IndexOf(';') - 1);
-                        if (this[sWayback] == null) { this.Add(sWayback, sConvert); }
+                        if (this[sSiteChannel] == null) { this.Add(sSiteChannel, sConvert); }
                         }
                     }
                 }
