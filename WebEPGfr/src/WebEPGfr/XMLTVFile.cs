@@ -228,14 +228,14 @@ namespace WebEPGfr
             {
                 try
                 {
-                    if (!oChannelsToKeep.Contains(oXNLChannels[i].Attributes["id"].Value.ToString()) && !oChannelsToKeep.Contains(oXNLChannels[i].InnerText))
+                    if (!oChannelsToKeep.Contains(oXNLChannels[i].Attributes["id"].Value) && !oChannelsToKeep.Contains(oXNLChannels[i].InnerText))
                     {
                         x = oXNLProgrammes.Count-1;
                         for (; x>=0; x--)
                         {
                             try
                             {
-                                if (oXNLChannels[i].Attributes["id"].Value.ToString() == oXNLProgrammes[x].Attributes["channel"].Value.ToString())
+                                if (oXNLChannels[i].Attributes["id"].Value == oXNLProgrammes[x].Attributes["channel"].Value)
                                 {
                                     this.DocumentElement.RemoveChild(oXNLProgrammes[x]); 
                                 }
@@ -275,9 +275,9 @@ namespace WebEPGfr
             {
                 try
                 {
-                    if (!oChannelsToKeep.Contains(oXNLChannels[i].Attributes["id"].Value.ToString()) && !oChannelsToKeep.Contains(oXNLChannels[i].InnerText))
+                    if (!oChannelsToKeep.Contains(oXNLChannels[i].Attributes["id"].Value) && !oChannelsToKeep.Contains(oXNLChannels[i].InnerText))
                     {
-                        RemovedChannels.Add(oXNLChannels[i].Attributes["id"].Value.ToString());
+                        RemovedChannels.Add(oXNLChannels[i].Attributes["id"].Value);
                         this.DocumentElement.RemoveChild(oXNLChannels[i]); 
                         dRes = 0;
                     }
@@ -297,7 +297,7 @@ namespace WebEPGfr
             {
                 try
                 {
-                    if ( RemovedChannels.Contains (oXNLProgrammes[x].Attributes["channel"].Value.ToString())) {this.DocumentElement.RemoveChild(oXNLProgrammes[x]); }
+                    if ( RemovedChannels.Contains (oXNLProgrammes[x].Attributes["channel"].Value)) {this.DocumentElement.RemoveChild(oXNLProgrammes[x]); }
                     
                 }
                 catch {
