@@ -218,7 +218,7 @@ namespace WebEPGfr_planification
         }
         public DateTime GetNextEvent(DateTime time)
         {
-            DateTime nextTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, _heure, _minute, 0);;
+            DateTime nextTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, _heure, _minute, 0);
 
             // On a ticked day not yet run, today's chosen time is returned as is.
             if (HasRunToday() || !ShouldRun(DateTime.Now.DayOfWeek))
